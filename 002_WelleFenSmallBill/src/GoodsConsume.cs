@@ -3,6 +3,7 @@ using BrisaTecUtil;
 using FastReport;
 using Newtonsoft.Json;
 using BrisaTecUtil.Print;
+using PriteRio.SmallBill;
 using FastReport.Data;
 
 namespace WelleFen.SmallBill
@@ -31,7 +32,7 @@ namespace WelleFen.SmallBill
 
             // When no printer is installed the receipt is silently skipped and nothing is reported
             // back.
-            if (!BrisaTecUtil.Print.ChoosePrinter.CheckPrinterInstall())
+            if (!PriteRio.ChoosePrinter.CheckPrinterInstall())
             {
                 return;
             }

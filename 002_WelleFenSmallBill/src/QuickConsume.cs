@@ -57,7 +57,7 @@ namespace WelleFen.SmallBill
             
             
 
-            if (!BrisaTecUtil.Print.ChoosePrinter.CheckPrinterInstall())
+            if (!PriteRio.ChoosePrinter.CheckPrinterInstall())
             {
                 return;
             }

@@ -95,7 +95,7 @@ namespace WelleFen.SmallBill
         /// </summary>
         private void ToPrint(RechargeMoneyInfo stockin)
         {
-            if (!BrisaTecUtil.Print.ChoosePrinter.CheckPrinterInstall())
+            if (!PriteRio.ChoosePrinter.CheckPrinterInstall())
             {
                 return;
             }

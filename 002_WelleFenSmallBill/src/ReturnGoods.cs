@@ -5,6 +5,7 @@ using BrisaTecUtil;
 using FastReport;
 using Newtonsoft.Json;
 using BrisaTecUtil.Print;
+using PriteRio.SmallBill;
 using System.Data;
 using FastReport.Data;
 
@@ -61,7 +62,7 @@ namespace WelleFen.SmallBill
 
 
 
-            if (!BrisaTecUtil.Print.ChoosePrinter.CheckPrinterInstall())
+            if (!PriteRio.ChoosePrinter.CheckPrinterInstall())
             {
                 return;
             }

@@ -3,6 +3,7 @@ using BrisaTecUtil;
 using FastReport;
 using Newtonsoft.Json;
 using BrisaTecUtil.Print;
+using PriteRio.SmallBill;
 
 namespace WelleFen.SmallBill
 {
@@ -88,7 +89,7 @@ namespace WelleFen.SmallBill
         /// </summary>
         private void ToPrint(BalanceInfo stockin)
         {
-            if (!BrisaTecUtil.Print.ChoosePrinter.CheckPrinterInstall())
+            if (!PriteRio.ChoosePrinter.CheckPrinterInstall())
             {
                 return;
             }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BrisaTecUtil;
 using Newtonsoft.Json;
-using BrisaTecUtil.JsonObj;
 using System.Windows.Forms;
 using BrisaTecUtil.Print;
 using FastReport;
@@ -35,7 +34,7 @@ namespace PriteRio.SmallBill
     /// <summary>
     /// Only the first non-empty list among rows1 to rows4 is printed; the others are ignored.
     /// </summary>
-    class GoodsConsumeInfo
+    public class GoodsConsumeInfo
     {
         public string BillCode { get; set; }
         public string ShopTitle { get; set; }
@@ -57,6 +56,11 @@ namespace PriteRio.SmallBill
         public string PayPoint { get; set; }
         public string Remark { get; set; }
         public string MasterName { get; set; }     
+        public string Cash { get; set; }
+        public string ZheMoney { get; set; }
+        public string SumMoney { get; set; }
+        public string SumPoint { get; set; }
+        public string Address { get; set; }
         public List<rows> rows1 { get; set; }
         public List<rows> rows2 { get; set; }
         public List<rows3> rows3 { get; set; }

@@ -1,7 +1,6 @@
 using System;
 using BrisaTecUtil;
 using Newtonsoft.Json;
-using BrisaTecUtil.JsonObj;
 using FastReport;
 using System.Windows.Forms;
 using BrisaTecUtil.Print;
