@@ -123,18 +123,25 @@ namespace FastReport
                     return;
                 }
             }
-            // Template units are pixels at 96 dpi, the page's are hundredths of an inch.
-            const float scale = 100f / 96f;
+            // Template units are pixels at 96 dpi; the page counts hundredths of an inch, and
+            // points under Mono.
+            float perInch = System.Type.GetType("Mono.Runtime") != null ? 72f : 100f;
+            float scale = perInch / 96f;
             int next = 0;
             Font font = new Font("WenQuanYi Zen Hei", 9f);
             document.PrintController = new StandardPrintController();
+            // The templates' own margins, 10 mm.
+            document.DefaultPageSettings.Margins = new Margins(39, 39, 39, 39);
             document.PrintPage += (sender, e) =>
             {
-                float top = e.MarginBounds.Top;
-                while (next < prepared.Count)
+                RectangleF bounds = e.MarginBounds;
+                float left = bounds.Left * perInch / 100f;
+                float top = bounds.Top * perInch / 100f;
+                float bottom = bounds.Bottom * perInch / 100f;
+                for (float y = top; next < prepared.Count; next++)
                 {
                     float height = prepared[next].Key * scale;
-                    if (top + height > e.MarginBounds.Bottom && top > e.MarginBounds.Top)
+                    if (y + height > bottom && y > top)
                     {
                         break;
                     }
@@ -142,11 +149,10 @@ namespace FastReport
                     {
                         if (!string.IsNullOrEmpty(text.Text))
                         {
-                            e.Graphics.DrawString(text.Text, font, Brushes.Black, e.MarginBounds.Left + text.Left * scale, top + text.Top * scale);
+                            e.Graphics.DrawString(text.Text, font, Brushes.Black, left + text.Left * scale, y + text.Top * scale);
                         }
                     }
-                    top += height;
-                    next++;
+                    y += height;
                 }
                 e.HasMorePages = next < prepared.Count;
             };
