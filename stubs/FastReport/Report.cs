@@ -124,11 +124,11 @@ namespace FastReport
                 }
             }
             // Template units are pixels at 96 dpi; the page counts hundredths of an inch, and
-            // points under Mono.
+            // points under Mono. The font is 9 pt, given in page units.
             float perInch = System.Type.GetType("Mono.Runtime") != null ? 72f : 100f;
             float scale = perInch / 96f;
             int next = 0;
-            Font font = new Font("WenQuanYi Zen Hei", 9f);
+            Font font = new Font(FontFamily.GenericSansSerif, 9f * perInch / 72f, GraphicsUnit.World);
             document.PrintController = new StandardPrintController();
             // The templates' own margins, 10 mm.
             document.DefaultPageSettings.Margins = new Margins(39, 39, 39, 39);
