@@ -64,7 +64,7 @@ namespace Tests
         public void RechargeMoney_PrintsTheTopUp()
         {
             Shows(Print(new RechargeMoney(), "{" + Head + "'Contact':'T1','Money':'512','Point':'860','PayMoney':'300','GiveMoney':'30'}"),
-                "Shop", "V8001", "Li", "512", "860", "300", ":30", "R9", "B1001", "2024-01-05 09:30:12", "Slip", "T1", "Bye");
+                "Shop", "V8001", ":Li", "512", "860", "300", ":30", "R9", "B1001", "2024-01-05 09:30:12", "Slip", "T1", "Bye");
         }
 
         [Fact]

@@ -55,8 +55,7 @@ namespace PriteRio.SmallBill
             t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardID");
             t1.Text = stockin.CardID;
             t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardName");
-            // The currency sign is put in front of CardName as well as the amounts.
-            t1.Text = "￥" + stockin.CardName;
+            t1.Text = stockin.CardName;
             t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Money");
             t1.Text = "￥" + stockin.Money;
             t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Point");
