@@ -29,7 +29,7 @@ namespace Tests
         public void GoodsConsume_PrintsTheFirstRowListThatHasRows()
         {
             string text = Print(new GoodsConsume(), "{" + Head + "'Contact':'T1','rows1':[],'rows3':[{'Code':'G3','Name':'Spa','Qty':1,'yPrice':60,'Price':50,'Sum':50,'StartTime':1000,'EndTime':2000}],'rows4':[{'Code':'G4','Name':'Gym','Qty':1,'yPrice':5,'Price':5,'Sum':5}]}");
-            Shows(text, "G3", "Spa", "2000");
+            Shows(text, "G3 Spa 1 60 50 50 1000 2000");
             Assert.DoesNotContain("G4", text);
         }
 

@@ -34,13 +34,23 @@ namespace FastReport.Data
                 }
                 else
                 {
-                    foreach (PropertyInfo property in row.GetType().GetProperties())
+                    // A base class's members come before those its subclass adds.
+                    List<System.Type> types = new List<System.Type>();
+                    for (System.Type type = row.GetType(); type != null; type = type.BaseType)
                     {
-                        values.Add(System.Convert.ToString(property.GetValue(row, null)));
+                        types.Insert(0, type);
                     }
-                    foreach (FieldInfo field in row.GetType().GetFields())
+                    const BindingFlags declared = BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly;
+                    foreach (System.Type type in types)
                     {
-                        values.Add(System.Convert.ToString(field.GetValue(row)));
+                        foreach (PropertyInfo property in type.GetProperties(declared))
+                        {
+                            values.Add(System.Convert.ToString(property.GetValue(row, null)));
+                        }
+                        foreach (FieldInfo field in type.GetFields(declared))
+                        {
+                            values.Add(System.Convert.ToString(field.GetValue(row)));
+                        }
                     }
                 }
                 yield return values;
