@@ -35,11 +35,14 @@ namespace Tests
                 {
                     continue;
                 }
-                Thread.Sleep(500);
-                Process p = Process.Start(new ProcessStartInfo("pdftotext", "-raw \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+                // A PDF still being written does not read yet.
+                Process p = Process.Start(new ProcessStartInfo("pdftotext", "-q -raw \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
                 string text = p.StandardOutput.ReadToEnd();
                 p.WaitForExit();
-                return text.Replace(" ", "");
+                if (p.ExitCode == 0 && text.Trim().Length > 0)
+                {
+                    return text.Replace(" ", "");
+                }
             }
             return null;
         }
