@@ -12,10 +12,11 @@ namespace Tests
         const string Row = "{'Code':'G1','Name':'Tea','Qty':2,'yPrice':10,'Price':9.5,'Sum':19}";
 
         [Fact]
-        public void Exchange_PrintsGiftsAndTheirPointTotal()
+        public void Exchange_PrintsGiftsAndTheirPointTotal_AlsoWithoutAPoint()
         {
             string text = Print(new Exchange(), "{" + Head + "'Contact':'T1','Money':'12.5','Point':'860','rows':[{'GiftName':'Cup','ExcNum':2,'ExcPoint':150,'Sum':300},{'GiftName':'Pen','ExcNum':3,'ExcPoint':40,'Sum':120}]}");
             Shows(text, "Cup 2 150 300", "Pen 3 40 120", "V8001", "12.5", "860", "B1001", "2024-01-05 09:30:12", ":420", "T1", "Bye");
+            Shows(Print(new Exchange(), "{" + Head + "'Contact':'T1','Money':'12.5','rows':[{'GiftName':'Cup','ExcNum':2,'ExcPoint':150,'Sum':300}]}"), "Cup 2 150 300", ":300");
         }
 
         [Fact]
@@ -54,10 +55,11 @@ namespace Tests
         }
 
         [Fact]
-        public void RechargeCount_PrintsTheRenewal()
+        public void RechargeCount_PrintsTheRenewal_AlsoWithoutATime()
         {
             Shows(Print(new RechargeCount(), "{" + Head + "'Contact':'T1','Point':'10','TotalMoney':'99.9','TotalNum':'25'}"),
                 "Shop", "V8001", "Li", ":10", "99.9", ":25", "R9", "B1001", "2024-01-05 09:30:12", "Slip", "T1", "Bye");
+            Shows(Print(new RechargeCount(), "{" + Head.Replace("'CreateTime':'20240105093012',", "") + "'Contact':'T1','Point':'10','TotalMoney':'99.9','TotalNum':'25'}"), "V8001", "99.9");
         }
 
         [Fact]

@@ -50,14 +50,15 @@ namespace Tests
         public void ReturnGoods_PrintsReturnedItems()
         {
             Shows(Print(new ReturnGoods(), "{" + Head + "'Money':'12.5','Point':'860','TotalMoney':'33','DiscountMoney':'4.5','rows':[{'Code':'G1','Name':'Tea','Qty':2,'yPrice':10,'Price':9.5,'Sum':19},{'Code':'G2','Name':'Rice','Qty':1,'yPrice':8,'Price':7,'Sum':7}]}"),
-                "Tea 2 9.5 19", "Rice 1 7 7", "V9002", "Wu", "12.5", "860", ":33", "4.5", "R8", "B2002", "Slip", "Ciao", "Add 1\nAdd 2");
+                "Tea 2 9.5 19", "Rice 1 7 7", "V9002", "Wu", "12.5", "860", ":33", "4.5", "M8", "B2002", "Slip", "Ciao", "Add 1\nAdd 2");
         }
 
         [Fact]
-        public void Balance_PrintsTheChange()
+        public void Balance_PrintsTheChange_AlsoWithoutAPoint()
         {
             Shows(Print(new Balance(), "{" + Head + "'Money':'512','Point':'860','ChangeMoney':'20','PointCount':'200'}"),
                 "V9002", "Wu", ":200", ":20", "512", "860", "M8", "B2002", "Slip", "Add 1|Add 2", "Ciao");
+            Shows(Print(new Balance(), "{" + Head + "'Money':'512','ChangeMoney':'20','PointCount':'200'}"), "V9002", ":200", "512");
         }
     }
 }

@@ -35,14 +35,14 @@ namespace PriteRio
          }
 
          /// <summary>
-         /// GetPrinterName never returns null, since it falls back to the default printer, so this
-         /// check always returns true and its message is never shown.
+         /// GetPrinterName falls back to the default printer, so this check fails only when that
+         /// printer is not installed either.
          /// </summary>
          public static bool  CheckPrinterInstall()
          {
             
              string name = GetPrinterName("SmallBill");
-             if (name != null)
+             if (name != null && CheckPrinterExist(name))
              {
                  return true;
              }

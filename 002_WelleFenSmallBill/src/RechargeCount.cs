@@ -106,53 +106,55 @@ namespace WelleFen.SmallBill
                     return;
                 }
 
-                FastReport.Report Printreport = new Report();
-                // Every field below is looked up in the first band of page one; renaming a
-                // template object makes its lookup return null and the assignment throw.
-                Printreport.Load(PrintUtil.GetTemplate("会员次卡续次", "TplNew"));
-
-                FastReport.TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("txtTitle") as TextObject;
-                // The shop name goes into txtTitle, and PrintTitle is filled separately below
-                // without a null fallback.
-                text.Text = stockin.ShopTitle;
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
-                text.Text = stockin.CardID;
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
-                text.Text = stockin.CardName;
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
-                text.Text = stockin.Point;
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalMoney") as TextObject;
-                text.Text = stockin.TotalMoney;
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney") as TextObject;
-                // The current visit count TotalNum is written into the template object named
-                // DiscountMoney.
-                text.Text = stockin.TotalNum;                
-			    text = Printreport.Pages[0].ChildObjects[0].FindObject("Remark") as TextObject;
-                text.Text = stockin.Remark==null?"":stockin.Remark;
-				text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
-                text.Text = stockin.BillCode==null?"":stockin.BillCode;
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
-                text.Text = stockin.PrintTitle;                
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
-                text.Text = stockin.Footer==null?"":stockin.Footer;
-                // The Address payload field, not Contact, fills the Contact object.
-                text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
-                // A '|' splits the address into printed lines, e.g. "A|B" becomes two lines. A '|'
-                // at index 0 fails the > 0 test, so the string is printed unchanged.
-                if (stockin.Address != null && stockin.Address.IndexOf("|") > 0)
+                using (FastReport.Report Printreport = new Report())
                 {
-                    text.Text = stockin.Address.Replace('|', '\n');
-                }
-                else
-                {
-                    text.Text = stockin.Address;
-                }
-                // No printing dialog; Print errors propagate to the caller.
-                Printreport.PrintSettings.ShowDialog = false;
+                    // Every field below is looked up in the first band of page one; renaming a
+                    // template object makes its lookup return null and the assignment throw.
+                    Printreport.Load(PrintUtil.GetTemplate("会员次卡续次", "TplNew"));
 
-                Printreport.Prepare();
+                    FastReport.TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("txtTitle") as TextObject;
+                    // The shop name goes into txtTitle, and PrintTitle is filled separately below
+                    // without a null fallback.
+                    text.Text = stockin.ShopTitle;
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
+                    text.Text = stockin.CardID;
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
+                    text.Text = stockin.CardName;
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
+                    text.Text = stockin.Point;
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalMoney") as TextObject;
+                    text.Text = stockin.TotalMoney;
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney") as TextObject;
+                    // The current visit count TotalNum is written into the template object named
+                    // DiscountMoney.
+                    text.Text = stockin.TotalNum;                
+    			    text = Printreport.Pages[0].ChildObjects[0].FindObject("Remark") as TextObject;
+                    text.Text = stockin.Remark==null?"":stockin.Remark;
+    				text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
+                    text.Text = stockin.BillCode==null?"":stockin.BillCode;
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
+                    text.Text = stockin.PrintTitle;                
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
+                    text.Text = stockin.Footer==null?"":stockin.Footer;
+                    // The Address payload field, not Contact, fills the Contact object.
+                    text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
+                    // A '|' splits the address into printed lines, e.g. "A|B" becomes two lines. A '|'
+                    // at index 0 fails the > 0 test, so the string is printed unchanged.
+                    if (stockin.Address != null && stockin.Address.IndexOf("|") > 0)
+                    {
+                        text.Text = stockin.Address.Replace('|', '\n');
+                    }
+                    else
+                    {
+                        text.Text = stockin.Address;
+                    }
+                    // No printing dialog; Print errors propagate to the caller.
+                    Printreport.PrintSettings.ShowDialog = false;
+
+                    Printreport.Prepare();
                 
-                    Printreport.Print();
+                        Printreport.Print();
+                }
                 
                 
                     

@@ -100,44 +100,46 @@ namespace WelleFen.SmallBill
                 return;
             }
 
-            FastReport.Report Printreport = new Report();
-            // Fields are looked up in the first band of page one; a renamed template object makes
-            // its lookup return null and the assignment throw.
-            Printreport.Load(PrintUtil.GetTemplate("会员充值", "TplNew"));
-            FastReport.TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
-            // The title object shows ShopTitle, falling back to a fixed caption when it is null;
-            // the PrintTitle field is not used.
-            text.Text = stockin.ShopTitle == null ? "会员充值小票" : stockin.ShopTitle;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
-            text.Text = stockin.CardID;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
-            text.Text = stockin.CardName;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Money") as TextObject;
-            text.Text = stockin.Money;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
-            text.Text = stockin.Point;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalMoney2") as TextObject;
-            // Decimal-to-string uses the current culture, e.g. AddMoney 100m prints "￥100".
-            text.Text = "￥" + stockin.AddMoney;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney2") as TextObject;
-            text.Text = "￥" + stockin.NewMoney;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("RealMoney2") as TextObject;
-            // AddPoint fills the object named RealMoney2, and the template object MasterNames
-            // receives MasterName.
-            text.Text = stockin.AddPoint;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("MasterNames") as TextObject;
-            text.Text = stockin.MasterName == null ? "" : stockin.MasterName;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
-            text.Text = stockin.BillCode == null ? "" : stockin.BillCode;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
-            // A null address or footer falls back to the fixed store name.
-            text.Text = stockin.Address == null ? "星辰旗舰店" : stockin.Address;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
-            text.Text = stockin.Footer == null ? "星辰旗舰店" : stockin.Footer;
+            using (FastReport.Report Printreport = new Report())
+            {
+                // Fields are looked up in the first band of page one; a renamed template object makes
+                // its lookup return null and the assignment throw.
+                Printreport.Load(PrintUtil.GetTemplate("会员充值", "TplNew"));
+                FastReport.TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
+                // The title object shows ShopTitle, falling back to a fixed caption when it is null;
+                // the PrintTitle field is not used.
+                text.Text = stockin.ShopTitle == null ? "会员充值小票" : stockin.ShopTitle;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
+                text.Text = stockin.CardID;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
+                text.Text = stockin.CardName;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Money") as TextObject;
+                text.Text = stockin.Money;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
+                text.Text = stockin.Point;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalMoney2") as TextObject;
+                // Decimal-to-string uses the current culture, e.g. AddMoney 100m prints "￥100".
+                text.Text = "￥" + stockin.AddMoney;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney2") as TextObject;
+                text.Text = "￥" + stockin.NewMoney;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("RealMoney2") as TextObject;
+                // AddPoint fills the object named RealMoney2, and the template object MasterNames
+                // receives MasterName.
+                text.Text = stockin.AddPoint;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("MasterNames") as TextObject;
+                text.Text = stockin.MasterName == null ? "" : stockin.MasterName;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
+                text.Text = stockin.BillCode == null ? "" : stockin.BillCode;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
+                // A null address or footer falls back to the fixed store name.
+                text.Text = stockin.Address == null ? "星辰旗舰店" : stockin.Address;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
+                text.Text = stockin.Footer == null ? "星辰旗舰店" : stockin.Footer;
 
-            Printreport.PrintSettings.ShowDialog = false;
-            Printreport.Prepare();
-            Printreport.Print();
+                Printreport.PrintSettings.ShowDialog = false;
+                Printreport.Prepare();
+                Printreport.Print();
+            }
         }
     }
 

@@ -67,69 +67,68 @@ namespace WelleFen.SmallBill
                 return;
             }
 
-            FastReport.Report Printreport = new Report();
-            // Uses the same template as product sales, but binds the data under "mydt" instead of
-            // "v".
-            Printreport.Load(PrintUtil.GetTemplate("产品消费小票", "TplNew"));
+            using (FastReport.Report Printreport = new Report())
+            {
+                // Uses the same template as product sales, but binds the data under "mydt" instead of
+                // "v".
+                Printreport.Load(PrintUtil.GetTemplate("产品消费小票", "TplNew"));
             
-            // The column names must match those the template's data band expects.
-            DataTable DataTable = new DataTable();
-            DataTable.Columns.Add("品名", typeof(string));
-            DataTable.Columns.Add("数量", typeof(string));
-            DataTable.Columns.Add("单价", typeof(string));
-            DataTable.Columns.Add("金额", typeof(string));
+                // The column names must match those the template's data band expects.
+                DataTable DataTable = new DataTable();
+                DataTable.Columns.Add("品名", typeof(string));
+                DataTable.Columns.Add("数量", typeof(string));
+                DataTable.Columns.Add("单价", typeof(string));
+                DataTable.Columns.Add("金额", typeof(string));
 
             
 
-            // A null rows list throws here, while an empty list prints a receipt with no item
-            // lines.
-            for (int i = 0; i < stockin.rows.Count; i++)
-            {
-                DataTable.Rows.Add(stockin.rows[i].Name, stockin.rows[i].Qty, stockin.rows[i].Price, stockin.rows[i].Sum);               
-            }
+                // A null rows list throws here, while an empty list prints a receipt with no item
+                // lines.
+                for (int i = 0; i < stockin.rows.Count; i++)
+                {
+                    DataTable.Rows.Add(stockin.rows[i].Name, stockin.rows[i].Qty, stockin.rows[i].Price, stockin.rows[i].Sum);               
+                }
 
-            Printreport.RegisterData(DataTable, "mydt");
-            TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
-            text.Text = stockin.CardID;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
-            text.Text = stockin.CardName;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Money") as TextObject;
-            text.Text = "￥" + stockin.Money;
+                Printreport.RegisterData(DataTable, "mydt");
+                TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
+                text.Text = stockin.CardID;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
+                text.Text = stockin.CardName;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Money") as TextObject;
+                text.Text = "￥" + stockin.Money;
 
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
-            // Point is already a string; ToString throws on null, whereas the concatenated money
-            // fields accept null and print just "￥".
-            text.Text = stockin.Point.ToString();
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalMoney") as TextObject;
-            text.Text = "￥" + stockin.TotalMoney;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney") as TextObject;
-            text.Text = "￥" + stockin.DiscountMoney;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalPoint") as TextObject;
-            // TotalPoint shows TotalMoney without the currency sign, and MasterName below shows
-            // Remark.
-            text.Text = stockin.TotalMoney.ToString();
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("MasterName") as TextObject;
-            text.Text = stockin.Remark == null ? "" : stockin.Remark;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
-            text.Text = stockin.BillCode == null ? "" : stockin.BillCode;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
-            text.Text = stockin.PrintTitle;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
-            text.Text = stockin.Footer;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
-            // '|' splits the address into printed lines only when it is not the first character.
-            if (stockin.Address != null && stockin.Address.IndexOf("|") > 0)
-            {
-                text.Text = stockin.Address.Replace('|', '\n');
-            }
-            else
-            {
-                text.Text = stockin.Address;
-            }
-            Printreport.PrintSettings.ShowDialog = false;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
+                text.Text = stockin.Point;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalMoney") as TextObject;
+                text.Text = "￥" + stockin.TotalMoney;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney") as TextObject;
+                text.Text = "￥" + stockin.DiscountMoney;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("TotalPoint") as TextObject;
+                // TotalPoint shows TotalMoney without the currency sign.
+                text.Text = stockin.TotalMoney;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("MasterName") as TextObject;
+                text.Text = stockin.MasterName == null ? "" : stockin.MasterName;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
+                text.Text = stockin.BillCode == null ? "" : stockin.BillCode;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
+                text.Text = stockin.PrintTitle;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
+                text.Text = stockin.Footer;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
+                // '|' splits the address into printed lines only when it is not the first character.
+                if (stockin.Address != null && stockin.Address.IndexOf("|") > 0)
+                {
+                    text.Text = stockin.Address.Replace('|', '\n');
+                }
+                else
+                {
+                    text.Text = stockin.Address;
+                }
+                Printreport.PrintSettings.ShowDialog = false;
 
-            Printreport.Prepare();
-            Printreport.Print();
+                Printreport.Prepare();
+                Printreport.Print();
+            }
         }
     }
 }

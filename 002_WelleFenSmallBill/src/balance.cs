@@ -94,42 +94,43 @@ namespace WelleFen.SmallBill
                 return;
             }
 
-            FastReport.Report Printreport = new Report();
-            // Every field below is looked up in the first band of page one; a renamed template
-            // object makes its lookup return null and the assignment throw.
-            Printreport.Load(PrintUtil.GetTemplate("余额变动小票", "TplNew"));
-            FastReport.TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
-            text.Text = stockin.CardID;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
-            text.Text = stockin.CardName;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("ChangePoint") as TextObject;
-            // The PointCount field fills the ChangePoint object.
-            text.Text = stockin.PointCount;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("ChangeMoney") as TextObject;
-            text.Text = stockin.ChangeMoney;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Money") as TextObject;
-            // A null Money still prints "￥" because string concatenation treats null as empty.
-            text.Text = "￥" + stockin.Money;
+            using (FastReport.Report Printreport = new Report())
+            {
+                // Every field below is looked up in the first band of page one; a renamed template
+                // object makes its lookup return null and the assignment throw.
+                Printreport.Load(PrintUtil.GetTemplate("余额变动小票", "TplNew"));
+                FastReport.TextObject text = Printreport.Pages[0].ChildObjects[0].FindObject("CardID") as TextObject;
+                text.Text = stockin.CardID;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("CardName") as TextObject;
+                text.Text = stockin.CardName;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("ChangePoint") as TextObject;
+                // The PointCount field fills the ChangePoint object.
+                text.Text = stockin.PointCount;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("ChangeMoney") as TextObject;
+                text.Text = stockin.ChangeMoney;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Money") as TextObject;
+                // A null Money still prints "￥" because string concatenation treats null as empty.
+                text.Text = "￥" + stockin.Money;
 
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
-            // A null Point throws here, before anything prints.
-            text.Text = stockin.Point.ToString();
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("MasterName") as TextObject;
-            text.Text = stockin.MasterName == null ? "" : stockin.MasterName;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
-            text.Text = stockin.BillCode == null ? "" : stockin.BillCode;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
-            text.Text = stockin.PrintTitle == null ? "余额变动小票" : stockin.PrintTitle;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
-            // Address fills the Contact object, and a null value prints the fixed store name
-            // instead.
-            text.Text = stockin.Address == null ? "星辰旗舰店" : stockin.Address;
-            text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
-            text.Text = stockin.Footer == null ? "欢迎下次再来" : stockin.Footer;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Point") as TextObject;
+                text.Text = stockin.Point;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("MasterName") as TextObject;
+                text.Text = stockin.MasterName == null ? "" : stockin.MasterName;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("BillCode") as TextObject;
+                text.Text = stockin.BillCode == null ? "" : stockin.BillCode;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("PrintTitle") as TextObject;
+                text.Text = stockin.PrintTitle == null ? "余额变动小票" : stockin.PrintTitle;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Contact") as TextObject;
+                // Address fills the Contact object, and a null value prints the fixed store name
+                // instead.
+                text.Text = stockin.Address == null ? "星辰旗舰店" : stockin.Address;
+                text = Printreport.Pages[0].ChildObjects[0].FindObject("Footer") as TextObject;
+                text.Text = stockin.Footer == null ? "欢迎下次再来" : stockin.Footer;
 
-            Printreport.PrintSettings.ShowDialog = false;
-            Printreport.Prepare();
-            Printreport.Print();
+                Printreport.PrintSettings.ShowDialog = false;
+                Printreport.Prepare();
+                Printreport.Print();
+            }
         }
     }
 

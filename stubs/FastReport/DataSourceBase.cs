@@ -18,7 +18,8 @@ namespace FastReport.Data
         public bool Enabled { get; set; }
 
         /// <summary>
-        /// Each row's values in order: a DataRow's columns, else public properties and fields.
+        /// Each row's values in order: a DataRow's columns, else public properties, as the engine
+        /// binds a business object; public fields are not bound.
         /// </summary>
         internal IEnumerable<List<string>> Rows()
         {
@@ -46,10 +47,6 @@ namespace FastReport.Data
                         foreach (PropertyInfo property in type.GetProperties(declared))
                         {
                             values.Add(System.Convert.ToString(property.GetValue(row, null)));
-                        }
-                        foreach (FieldInfo field in type.GetFields(declared))
-                        {
-                            values.Add(System.Convert.ToString(field.GetValue(row)));
                         }
                     }
                 }

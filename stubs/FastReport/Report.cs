@@ -11,7 +11,7 @@ using FastReport.Data;
 
 namespace FastReport
 {
-    public class Report
+    public class Report : System.IDisposable
     {
         readonly Dictionary<string, DataSourceBase> dataSources = new Dictionary<string, DataSourceBase>();
 
@@ -36,6 +36,17 @@ namespace FastReport
             {
                 Pages.Add((ReportPage)Base.FromXml(element));
             }
+        }
+
+        /// <summary>
+        /// Releases the report's pages, data and prepared bands, as the engine's report is a
+        /// disposable component.
+        /// </summary>
+        public void Dispose()
+        {
+            Pages.Clear();
+            dataSources.Clear();
+            prepared.Clear();
         }
 
         public void RegisterData(IEnumerable data, string name)

@@ -12,14 +12,11 @@ namespace PriteRio.BigBill
     /// </summary>
     public class AppropriationsListInfo
     {
-        /// <summary>
-        /// Public fields instead of properties; Newtonsoft.Json fills these as well.
-        /// </summary>
-        public string BatchCode;
-        public string GoodsName;
-        public string GoodsCode;
-        public int Number;
-        public decimal GoodsPrice;
+        public string BatchCode { get; set; }
+        public string GoodsName { get; set; }
+        public string GoodsCode { get; set; }
+        public int Number { get; set; }
+        public decimal GoodsPrice { get; set; }
     }
     /// <summary>
     /// Reuses Footer from the member report, so footer keys here must be TotalNum1 and TotalMoney1.
@@ -42,19 +39,21 @@ namespace PriteRio.BigBill
         {
             // Without an installed printer, nothing is printed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            var report = new Report();
-            report.Load(PrintUtil.GetTemplate("商品调拨报表", "Tpl"));
-            // Only rows are bound; total and footer are not written into the template.
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
+            using (var report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("商品调拨报表", "Tpl"));
+                // Only rows are bound; total and footer are not written into the template.
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
            
-            // The transfer template must have a Data1 band.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Prints directly, with no dialog.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+                // The transfer template must have a Data1 band.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Prints directly, with no dialog.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
 
         }
     }

@@ -49,17 +49,19 @@ namespace PriteRio.BigBill
         {
             // Without an installed printer the report is skipped silently.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            var report = new Report();
-            report.Load(PrintUtil.GetTemplate("Jcxfmx", "Tpl"));
-            // The name "v" must match the data source name used inside the Jcxfmx template.
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // No dialog is shown; output goes directly to the printer.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (var report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("Jcxfmx", "Tpl"));
+                // The name "v" must match the data source name used inside the Jcxfmx template.
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // No dialog is shown; output goes directly to the printer.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
 
         }
     }

@@ -51,17 +51,19 @@ namespace PriteRio.BigBill
         {
             // Returns with no output when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("Jsxfmx", "Tpl"));
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Data1 must exist in the Jsxfmx template, and the band iterates once per row in "v".
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Printing skips the dialog so the report goes out unattended.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("Jsxfmx", "Tpl"));
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Data1 must exist in the Jsxfmx template, and the band iterates once per row in "v".
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Printing skips the dialog so the report goes out unattended.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
 
         }
     }

@@ -77,22 +77,24 @@ namespace PriteRio.BigBill
         {
             // Nothing is printed when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("积分兑换统计报表", "Tpl"));
-            // Text25 is looked up under the fourth child of page one, so the template's object
-            // order must keep it there.
-            TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text25");
-            // Shows the total count from the response rather than the number of rows received.
-            t1.Text = stockin.total.ToString();
-            // The rows list becomes data source "v", which Data1 is bound to below.
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // The dialog is suppressed so the print runs directly.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("积分兑换统计报表", "Tpl"));
+                // Text25 is looked up under the fourth child of page one, so the template's object
+                // order must keep it there.
+                TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text25");
+                // Shows the total count from the response rather than the number of rows received.
+                t1.Text = stockin.total.ToString();
+                // The rows list becomes data source "v", which Data1 is bound to below.
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // The dialog is suppressed so the print runs directly.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 

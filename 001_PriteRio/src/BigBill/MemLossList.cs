@@ -79,23 +79,25 @@ namespace PriteRio.BigBill
         {
             // Returns without output when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("会员流失统计报表", "Tpl"));
-            // The data source is registered before the header text is set. Both happen before
-            // Prepare, so their order does not matter.
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Text25 must sit within the fourth child object of the first page of this template.
-            TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text25");
-            // The server-side total is printed, for example "15" when total is 15.
-            t1.Text = stockin.total.ToString();
-            // Data1 repeats once per lapsed member.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // No print dialog is shown.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("会员流失统计报表", "Tpl"));
+                // The data source is registered before the header text is set. Both happen before
+                // Prepare, so their order does not matter.
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Text25 must sit within the fourth child object of the first page of this template.
+                TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text25");
+                // The server-side total is printed, for example "15" when total is 15.
+                t1.Text = stockin.total.ToString();
+                // Data1 repeats once per lapsed member.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // No print dialog is shown.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 

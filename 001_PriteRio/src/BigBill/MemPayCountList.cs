@@ -76,22 +76,24 @@ namespace PriteRio.BigBill
         {
             // Silent return when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("会员冲次统计报表", "Tpl"));
-            // Relies on Text23 being inside the fourth child of page one; reordering the template
-            // breaks this lookup.
-            TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text23");
-            // The total row count from the response goes into the header text.
-            t1.Text = stockin.total.ToString();
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Data1 is bound to the registered rows.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Prints with no dialog.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("会员冲次统计报表", "Tpl"));
+                // Relies on Text23 being inside the fourth child of page one; reordering the template
+                // breaks this lookup.
+                TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text23");
+                // The total row count from the response goes into the header text.
+                t1.Text = stockin.total.ToString();
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Data1 is bound to the registered rows.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Prints with no dialog.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 

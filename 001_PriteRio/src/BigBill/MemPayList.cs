@@ -71,21 +71,23 @@ namespace PriteRio.BigBill
         {
             // No printer installed means no output.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("会员充值统计报表", "Tpl"));
-            // Text23 must sit under the fourth child object of the first page in this template.
-            TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text23");
-            // Prints the total count sent by the server.
-            t1.Text = stockin.total.ToString();
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Data1 iterates the top-up rows from "v".
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // No print dialog; printing starts immediately.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("会员充值统计报表", "Tpl"));
+                // Text23 must sit under the fourth child object of the first page in this template.
+                TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text23");
+                // Prints the total count sent by the server.
+                t1.Text = stockin.total.ToString();
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Data1 iterates the top-up rows from "v".
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // No print dialog; printing starts immediately.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 

@@ -67,18 +67,20 @@ namespace PriteRio.BigBill
         {
             // Returns quietly when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("积分变动统计报表", "Tpl"));
-            // The rows become source "v"; the template must refer to that name.
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Data1 must be the repeating band of this template.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Prints without a dialog.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("积分变动统计报表", "Tpl"));
+                // The rows become source "v"; the template must refer to that name.
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Data1 must be the repeating band of this template.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Prints without a dialog.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 

@@ -71,22 +71,24 @@ namespace PriteRio.BigBill
         {
             // Nothing is printed when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("余额变动统计报表", "Tpl"));
-            // Text28 is found under the fourth child of page one, so the template's layout order
-            // fixes this index.
-            TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text28");
-            // Writes the server's total count into the report.
-            t1.Text = stockin.total.ToString();
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Data1 iterates the balance change rows.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Printing skips the dialog.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("余额变动统计报表", "Tpl"));
+                // Text28 is found under the fourth child of page one, so the template's layout order
+                // fixes this index.
+                TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text28");
+                // Writes the server's total count into the report.
+                t1.Text = stockin.total.ToString();
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Data1 iterates the balance change rows.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Printing skips the dialog.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 

@@ -68,24 +68,26 @@ namespace PriteRio.BigBill
         {
             // Without an installed printer, nothing happens.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            Report report = new Report();
-            report.Load(PrintUtil.GetTemplate("MemberPrint", "Tpl"));
-            // Assumes the fourth object on the first page contains Text10; moving bands in the
-            // template shifts that index and breaks the cast or lookup.
-            TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text10");
-            // The row count sent by the server is printed. For example, total 42 prints "42" even
-            // if fewer rows arrived in this page.
-            t1.Text = stockin.total.ToString();
+            using (Report report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("MemberPrint", "Tpl"));
+                // Assumes the fourth object on the first page contains Text10; moving bands in the
+                // template shifts that index and breaks the cast or lookup.
+                TextObject t1 = (TextObject)report.Pages[0].ChildObjects[3].FindObject("Text10");
+                // The row count sent by the server is printed. For example, total 42 prints "42" even
+                // if fewer rows arrived in this page.
+                t1.Text = stockin.total.ToString();
             
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Data1 must be the band that repeats per member row.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Prints without asking for a printer.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Data1 must be the band that repeats per member row.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Prints without asking for a printer.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 

@@ -35,18 +35,20 @@ namespace PriteRio.BigBill
         {
             // No output if no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            var report = new Report();
-            report.Load(PrintUtil.GetTemplate("新会员充值统计报表", "Tpl"));
-            // The whole list is registered as "v".
-            report.RegisterData(stockin, "v");
-            report.GetDataSource("v").Enabled = true;
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Unlike the other reports, this one shows the print dialog so the user can choose a
-            // printer or cancel.
-            report.PrintSettings.ShowDialog = true;
-            report.Prepare();
-            report.Print();
+            using (var report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("新会员充值统计报表", "Tpl"));
+                // The whole list is registered as "v".
+                report.RegisterData(stockin, "v");
+                report.GetDataSource("v").Enabled = true;
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Unlike the other reports, this one shows the print dialog so the user can choose a
+                // printer or cancel.
+                report.PrintSettings.ShowDialog = true;
+                report.Prepare();
+                report.Print();
+            }
 
         }
     }

@@ -23,32 +23,32 @@ namespace PriteRio.BigBill
         ///<summary>
         ///序号
         ///</summary>		
-        public int Id;
+        public int Id { get; set; }
 
         ///<summary>
         ///商品编码
         ///</summary>		
-        public string GoodsID;
+        public string GoodsID { get; set; }
 
         ///<summary>
         ///商品名称
         ///</summary>		
-        public string GoodsName;
+        public string GoodsName { get; set; }
 
         ///<summary>
         ///数量
         ///</summary>		
-        public int Qty;
+        public int Qty { get; set; }
 
         ///<summary>
         ///单价
         ///</summary>		
-        public decimal Price;
+        public decimal Price { get; set; }
 
         ///<summary>
         ///金额
         ///</summary>		
-        public decimal Money;
+        public decimal Money { get; set; }
 
     }
 
@@ -73,20 +73,22 @@ namespace PriteRio.BigBill
                 return;
             }
 
-            Report report1 = new Report();
+            using (Report report1 = new Report())
+            {
 
-            report1.Load(PrintUtil.GetTemplate("商品进货报表", "Tpl"));
-            // The alias "sti" must match the data source name in the template.
-            report1.RegisterData(stockin.rowss, "sti");
+                report1.Load(PrintUtil.GetTemplate("商品进货报表", "Tpl"));
+                // The alias "sti" must match the data source name in the template.
+                report1.RegisterData(stockin.rowss, "sti");
 
-            report1.GetDataSource("sti").Enabled = true;
-            DataBand DataBand1 = report1.FindObject("Data1") as DataBand;
-            DataBand1.DataSource = report1.GetDataSource("sti");
+                report1.GetDataSource("sti").Enabled = true;
+                DataBand DataBand1 = report1.FindObject("Data1") as DataBand;
+                DataBand1.DataSource = report1.GetDataSource("sti");
            
-            report1.PrintSettings.ShowDialog = false;
-            report1.Prepare();
-            // Unlike the return receipt, print errors here reach the caller.
-            report1.Print();
+                report1.PrintSettings.ShowDialog = false;
+                report1.Prepare();
+                // Unlike the return receipt, print errors here reach the caller.
+                report1.Print();
+            }
 
         }
     }

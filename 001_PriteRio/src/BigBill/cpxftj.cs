@@ -53,18 +53,20 @@ namespace PriteRio.BigBill
             // With no printer installed, nothing is loaded or printed and the call returns
             // quietly.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            var report = new Report();
-            report.Load(PrintUtil.GetTemplate("cpxftj", "Tpl"));
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // The template must hold a DataBand named Data1; it is bound here to the source
-            // registered as "v".
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // Prints straight away with no print dialog.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (var report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("cpxftj", "Tpl"));
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // The template must hold a DataBand named Data1; it is bound here to the source
+                // registered as "v".
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // Prints straight away with no print dialog.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
 
         }
     }

@@ -54,17 +54,19 @@ namespace PriteRio.BigBill
         {
             // Quiet exit when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            var report = new Report();
-            report.Load(PrintUtil.GetTemplate("ksxftj", "Tpl"));
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // The template's Data1 band is rebound to "v" so it iterates these rows.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // No print dialog is shown.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (var report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("ksxftj", "Tpl"));
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // The template's Data1 band is rebound to "v" so it iterates these rows.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // No print dialog is shown.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
         }
     }
 }

@@ -55,17 +55,19 @@ namespace PriteRio.BigBill
         {
             // Returns quietly when no printer is installed.
             if (!ChoosePrinter.CheckPrinterInstall()) return;
-            var report = new Report();
-            report.Load(PrintUtil.GetTemplate("ptcpxfmx", "Tpl"));
-            report.RegisterData(stockin.rows, "v");
-            report.GetDataSource("v").Enabled = true;
-            // Data1 is rebound to the registered rows.
-            DataBand mydata = report.FindObject("Data1") as DataBand;
-            mydata.DataSource = report.GetDataSource("v");
-            // No dialog is shown.
-            report.PrintSettings.ShowDialog = false;
-            report.Prepare();
-            report.Print();
+            using (var report = new Report())
+            {
+                report.Load(PrintUtil.GetTemplate("ptcpxfmx", "Tpl"));
+                report.RegisterData(stockin.rows, "v");
+                report.GetDataSource("v").Enabled = true;
+                // Data1 is rebound to the registered rows.
+                DataBand mydata = report.FindObject("Data1") as DataBand;
+                mydata.DataSource = report.GetDataSource("v");
+                // No dialog is shown.
+                report.PrintSettings.ShowDialog = false;
+                report.Prepare();
+                report.Print();
+            }
 
         }
     }

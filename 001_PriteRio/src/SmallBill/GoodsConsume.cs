@@ -94,185 +94,191 @@ namespace PriteRio.SmallBill
             {
                 return;
             }
-            Report myreport = new Report();
-            myreport.Load(PrintUtil.GetTemplate("产品消费小票", "Tpl"));
-            // If all four lists are null or empty, nothing is registered under "v" and the
-            // GetDataSource call below fails.
-            if (stockin.rows1 != null && stockin.rows1.Count > 0)
+            using (Report myreport = new Report())
             {
-                myreport.RegisterData(stockin.rows1, "v");
-            }
-            else if (stockin.rows2 != null && stockin.rows2.Count > 0)
-            {
-                myreport.RegisterData(stockin.rows2, "v");
-            }
-            else if (stockin.rows3 != null && stockin.rows3.Count > 0)
-            {
-                myreport.RegisterData(stockin.rows3, "v");
-            }
-            else if (stockin.rows4 != null && stockin.rows4.Count > 0)
-            {
-                myreport.RegisterData(stockin.rows4, "v");
-            }
-            myreport.GetDataSource("v").Enabled = true;
-            DataBand RowBind = (DataBand)myreport.FindObject("Data1");
-            RowBind.DataSource = myreport.GetDataSource("v");
-
-            TextObject t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Title");
-            t1.Text = stockin.ShopTitle;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("PrintTitle");
-            t1.Text = stockin.PrintTitle;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtPerson");
-            t1.Text = stockin.MasterName;
-
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("CardName");
-            // Null values for card name, balance and points are printed as "" or "0" instead of
-            // being left blank.
-            t1.Text = String.IsNullOrEmpty(stockin.CardName) ? "" : stockin.CardName;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("Money");
-            t1.Text = "￥" + (stockin.Money == null ? "0" : stockin.Money);
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("Point");
-            t1.Text = stockin.Point == null ? "0" : stockin.Point;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayPoint");
-            // These amount fields are filled only if the template contains them, so one template
-            // can omit any of them.
-            if (t1 != null)
-            {
-                t1.Text = "￥" + stockin.PayPoint;
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("DiscountMoney");
-            if (t1 != null)
-            {
-                t1.Text = "￥" + stockin.DiscountMoney;
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("TotalMoney");
-            if (t1 != null)
-            {
-                t1.Text = "￥" + stockin.TotalMoney;
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayUnion");
-            if (t1 != null)
-            {
-                t1.Text = "￥" + stockin.PayUnion;
-            }
-
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("billnov");
-            if (t1 != null)
-            {
-                t1.Text = stockin.BillCode;
-            }
-            // Each try around an optional field keeps one failing lookup or cast from stopping the
-            // rest of the receipt.
-            try
-            {
-                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayMoney");
-                if (t1 != null)
+                myreport.Load(PrintUtil.GetTemplate("产品消费小票", "Tpl"));
+                // If all four lists are null or empty, an empty list is registered under "v" and
+                // the receipt prints with no item lines.
+                if (stockin.rows1 != null && stockin.rows1.Count > 0)
                 {
-                    t1.Text = stockin.PayMoney;
+                    myreport.RegisterData(stockin.rows1, "v");
                 }
-            }
-            catch
-            {
-            }
-            try
-            {
-                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayCash");
-                if (t1 != null)
+                else if (stockin.rows2 != null && stockin.rows2.Count > 0)
                 {
-                    t1.Text = stockin.PayCash;
+                    myreport.RegisterData(stockin.rows2, "v");
                 }
-            }
-            catch
-            {
-            }
-            try
-            {
-                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("DiscountPercent");
-                if (t1 != null)
+                else if (stockin.rows3 != null && stockin.rows3.Count > 0)
                 {
-                    t1.Text = stockin.DiscountPercent;
+                    myreport.RegisterData(stockin.rows3, "v");
                 }
-            }
-            catch
-            {
-            }
-            try
-            {
-                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtCardId");
-                if (t1 != null)
+                else if (stockin.rows4 != null && stockin.rows4.Count > 0)
                 {
-                    t1.Text = stockin.CardID;
-                }
-            }
-            catch
-            {
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtGetPoint");
-            if (t1 != null)
-            {
-                t1.Text = stockin.TotalPoint;
-            }
-            try
-            {
-                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtBillCode");
-                if (t1 != null)
-                {
-                    t1.Text = stockin.BillCode == null ? "" : stockin.BillCode;
-                }
-            }
-            catch (Exception ex)
-            { 
-            
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("CreateTime");
-            if (t1 != null)
-            {
-                t1.Text = Extention.ToDate(stockin.CreateTime);
-            }
-            try
-            {
-                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtContact");
-                if (t1 != null)
-                {
-                    // A null Contact throws here, but the surrounding catch swallows it and leaves
-                    // the template text unchanged.
-                    if (stockin.Contact.IndexOf("|") > 0)
-                    {
-                        t1.Text = stockin.Contact.Replace('|', '\n');
-                    }
-                    else
-                    {
-                        t1.Text = stockin.Contact;
-                    }
-                }
-            }
-            catch (Exception ex)
-            { 
-            
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("Footer");
-            // A null Footer leaves the template's own footer text in place.
-            if (t1 != null && stockin.Footer != null )
-            {
-                if (stockin.Footer.IndexOf("|") > 0)
-                {
-                    t1.Text = stockin.Footer.Replace('|', '\n');
+                    myreport.RegisterData(stockin.rows4, "v");
                 }
                 else
                 {
-                    t1.Text = stockin.Footer;
+                    myreport.RegisterData(new List<rows>(), "v");
                 }
-            }
-            myreport.PrintSettings.ShowDialog = false;
-            myreport.Prepare();
-            // Print errors are shown to the user, not thrown.
-            try
-            {
-                myreport.Print();
-            }
-            catch(Exception ex)
-            {
-                System.Windows.Forms.MessageBox.Show(ex.Message);
+                myreport.GetDataSource("v").Enabled = true;
+                DataBand RowBind = (DataBand)myreport.FindObject("Data1");
+                RowBind.DataSource = myreport.GetDataSource("v");
+
+                TextObject t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Title");
+                t1.Text = stockin.ShopTitle;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("PrintTitle");
+                t1.Text = stockin.PrintTitle;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtPerson");
+                t1.Text = stockin.MasterName;
+
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("CardName");
+                // Null values for card name, balance and points are printed as "" or "0" instead of
+                // being left blank.
+                t1.Text = String.IsNullOrEmpty(stockin.CardName) ? "" : stockin.CardName;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("Money");
+                t1.Text = "￥" + (stockin.Money == null ? "0" : stockin.Money);
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("Point");
+                t1.Text = stockin.Point == null ? "0" : stockin.Point;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayPoint");
+                // These amount fields are filled only if the template contains them, so one template
+                // can omit any of them.
+                if (t1 != null)
+                {
+                    t1.Text = "￥" + stockin.PayPoint;
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("DiscountMoney");
+                if (t1 != null)
+                {
+                    t1.Text = "￥" + stockin.DiscountMoney;
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("TotalMoney");
+                if (t1 != null)
+                {
+                    t1.Text = "￥" + stockin.TotalMoney;
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayUnion");
+                if (t1 != null)
+                {
+                    t1.Text = "￥" + stockin.PayUnion;
+                }
+
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("billnov");
+                if (t1 != null)
+                {
+                    t1.Text = stockin.BillCode;
+                }
+                // Each try around an optional field keeps one failing lookup or cast from stopping the
+                // rest of the receipt.
+                try
+                {
+                    t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayMoney");
+                    if (t1 != null)
+                    {
+                        t1.Text = stockin.PayMoney;
+                    }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("PayCash");
+                    if (t1 != null)
+                    {
+                        t1.Text = stockin.PayCash;
+                    }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("DiscountPercent");
+                    if (t1 != null)
+                    {
+                        t1.Text = stockin.DiscountPercent;
+                    }
+                }
+                catch
+                {
+                }
+                try
+                {
+                    t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtCardId");
+                    if (t1 != null)
+                    {
+                        t1.Text = stockin.CardID;
+                    }
+                }
+                catch
+                {
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtGetPoint");
+                if (t1 != null)
+                {
+                    t1.Text = stockin.TotalPoint;
+                }
+                try
+                {
+                    t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtBillCode");
+                    if (t1 != null)
+                    {
+                        t1.Text = stockin.BillCode == null ? "" : stockin.BillCode;
+                    }
+                }
+                catch (Exception ex)
+                { 
+            
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("CreateTime");
+                if (t1 != null)
+                {
+                    t1.Text = Extention.ToDate(stockin.CreateTime);
+                }
+                try
+                {
+                    t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("txtContact");
+                    if (t1 != null)
+                    {
+                        // A null Contact throws here, but the surrounding catch swallows it and leaves
+                        // the template text unchanged.
+                        if (stockin.Contact.IndexOf("|") > 0)
+                        {
+                            t1.Text = stockin.Contact.Replace('|', '\n');
+                        }
+                        else
+                        {
+                            t1.Text = stockin.Contact;
+                        }
+                    }
+                }
+                catch (Exception ex)
+                { 
+            
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[2].FindObject("Footer");
+                // A null Footer leaves the template's own footer text in place.
+                if (t1 != null && stockin.Footer != null )
+                {
+                    if (stockin.Footer.IndexOf("|") > 0)
+                    {
+                        t1.Text = stockin.Footer.Replace('|', '\n');
+                    }
+                    else
+                    {
+                        t1.Text = stockin.Footer;
+                    }
+                }
+                myreport.PrintSettings.ShowDialog = false;
+                myreport.Prepare();
+                // Print errors are shown to the user, not thrown.
+                try
+                {
+                    myreport.Print();
+                }
+                catch(Exception ex)
+                {
+                    System.Windows.Forms.MessageBox.Show(ex.Message);
+                }
             }
         }
     }

@@ -44,53 +44,54 @@ namespace PriteRio.SmallBill
             {
                 return;
             }
-            Report myreport = new Report();
-            myreport.Load(PrintUtil.GetTemplate("会员次卡续次", "Tpl"));
+            using (Report myreport = new Report())
+            {
+                myreport.Load(PrintUtil.GetTemplate("会员次卡续次", "Tpl"));
 
-            TextObject t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("txtTitle");
-            t1.Text = stockin.ShopTitle;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardID");
-            t1.Text = stockin.CardID;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardName");
-            t1.Text = stockin.CardName;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Point");
-            t1.Text = stockin.Point;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("TotalMoney");
-            t1.Text = "￥" + stockin.TotalMoney;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney");
-            // The template's DiscountMoney object is reused here to show TotalNum.
-            t1.Text = stockin.TotalNum;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Remark");
-            t1.Text = stockin.Remark == null ? "" : stockin.Remark;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("BillCode");
-            t1.Text = stockin.BillCode == null ? "" : stockin.BillCode;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CreateTime");
-            // A null CreateTime throws on ToString before ToDate can handle it.
-            t1.Text = Extention.ToDate(stockin.CreateTime.ToString());
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("PrintTitle");
-            t1.Text = stockin.PrintTitle;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Contact");
-            if (stockin.Contact.IndexOf("|") > 0)
-            {
-                t1.Text = stockin.Contact.Replace('|', '\n');
-            }
-            else
-            {
-                t1.Text = stockin.Contact;
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Footer");
-            if (stockin.Footer.IndexOf("|") > 0)
-            {
-                t1.Text = stockin.Footer.Replace('|', '\n');
-            }
-            else
-            {
-                t1.Text = stockin.Footer;
-            }
+                TextObject t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("txtTitle");
+                t1.Text = stockin.ShopTitle;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardID");
+                t1.Text = stockin.CardID;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardName");
+                t1.Text = stockin.CardName;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Point");
+                t1.Text = stockin.Point;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("TotalMoney");
+                t1.Text = "￥" + stockin.TotalMoney;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney");
+                // The template's DiscountMoney object is reused here to show TotalNum.
+                t1.Text = stockin.TotalNum;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Remark");
+                t1.Text = stockin.Remark == null ? "" : stockin.Remark;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("BillCode");
+                t1.Text = stockin.BillCode == null ? "" : stockin.BillCode;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CreateTime");
+                t1.Text = Extention.ToDate(stockin.CreateTime);
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("PrintTitle");
+                t1.Text = stockin.PrintTitle;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Contact");
+                if (stockin.Contact.IndexOf("|") > 0)
+                {
+                    t1.Text = stockin.Contact.Replace('|', '\n');
+                }
+                else
+                {
+                    t1.Text = stockin.Contact;
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Footer");
+                if (stockin.Footer.IndexOf("|") > 0)
+                {
+                    t1.Text = stockin.Footer.Replace('|', '\n');
+                }
+                else
+                {
+                    t1.Text = stockin.Footer;
+                }
 
-            myreport.PrintSettings.ShowDialog = false;
-            myreport.Prepare();
-            myreport.Print();
+                myreport.PrintSettings.ShowDialog = false;
+                myreport.Prepare();
+                myreport.Print();
+            }
         }
 
     }

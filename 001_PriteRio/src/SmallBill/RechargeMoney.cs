@@ -47,55 +47,57 @@ namespace PriteRio.SmallBill
             {
                 return;
             }
-            Report myreport = new Report();
-            myreport.Load(PrintUtil.GetTemplate("会员充值", "Tpl"));
+            using (Report myreport = new Report())
+            {
+                myreport.Load(PrintUtil.GetTemplate("会员充值", "Tpl"));
 
-            TextObject t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("txtTitle");
-            t1.Text = stockin.ShopTitle;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardID");
-            t1.Text = stockin.CardID;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardName");
-            t1.Text = stockin.CardName;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Money");
-            t1.Text = "￥" + stockin.Money;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Point");
-            t1.Text = stockin.Point;
-            // The paid and bonus amounts go to the template objects TotalMoney2 and
-            // DiscountMoney2.
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("TotalMoney2");
-            t1.Text = "￥" + stockin.PayMoney;//实收
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney2");
-            t1.Text = "￥" + stockin.GiveMoney;//赠送
-            // The object named MasterNames is filled with Remark, not MasterName.
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("MasterNames");
-            t1.Text = stockin.Remark == null ? "" : stockin.Remark;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("BillCode");
-            t1.Text = stockin.BillCode == null ? "" : stockin.BillCode;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CreateTime");
-            t1.Text = Extention.ToDate(stockin.CreateTime);
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("PrintTitle");
-            t1.Text = stockin.PrintTitle;
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Contact");
-            if (stockin.Contact.IndexOf("|") > 0)
-            {
-                t1.Text = stockin.Contact.Replace('|', '\n');
+                TextObject t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("txtTitle");
+                t1.Text = stockin.ShopTitle;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardID");
+                t1.Text = stockin.CardID;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CardName");
+                t1.Text = stockin.CardName;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Money");
+                t1.Text = "￥" + stockin.Money;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Point");
+                t1.Text = stockin.Point;
+                // The paid and bonus amounts go to the template objects TotalMoney2 and
+                // DiscountMoney2.
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("TotalMoney2");
+                t1.Text = "￥" + stockin.PayMoney;//实收
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("DiscountMoney2");
+                t1.Text = "￥" + stockin.GiveMoney;//赠送
+                // The object named MasterNames is filled with Remark, not MasterName.
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("MasterNames");
+                t1.Text = stockin.Remark == null ? "" : stockin.Remark;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("BillCode");
+                t1.Text = stockin.BillCode == null ? "" : stockin.BillCode;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("CreateTime");
+                t1.Text = Extention.ToDate(stockin.CreateTime);
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("PrintTitle");
+                t1.Text = stockin.PrintTitle;
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Contact");
+                if (stockin.Contact.IndexOf("|") > 0)
+                {
+                    t1.Text = stockin.Contact.Replace('|', '\n');
+                }
+                else
+                {
+                    t1.Text = stockin.Contact;
+                }
+                t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Footer");
+                if (stockin.Footer.IndexOf("|") > 0)
+                {
+                    t1.Text = stockin.Footer.Replace('|', '\n');
+                }
+                else
+                {
+                    t1.Text = stockin.Footer;
+                }
+                myreport.PrintSettings.ShowDialog = false;
+                myreport.Prepare();
+                myreport.Print();
             }
-            else
-            {
-                t1.Text = stockin.Contact;
-            }
-            t1 = (TextObject)myreport.Pages[0].ChildObjects[0].FindObject("Footer");
-            if (stockin.Footer.IndexOf("|") > 0)
-            {
-                t1.Text = stockin.Footer.Replace('|', '\n');
-            }
-            else
-            {
-                t1.Text = stockin.Footer;
-            }
-            myreport.PrintSettings.ShowDialog = false;
-            myreport.Prepare();
-            myreport.Print();
         }
 
     }
