@@ -18,7 +18,7 @@ namespace PriteRio.SmallBill
 
             // Deserialization errors are not caught here, so malformed JSON throws out of DoIt,
             // unlike GoodsConsume and QuickConsume which show a message instead.
-            ExchangeInfo stockins = (ExchangeInfo)JsonConvert.DeserializeObject<ExchangeInfo>(json);
+            ExchangeInfo stockins = JsonConvert.DeserializeObject<ExchangeInfo>(json);
             ToPrint(stockins);
 
         }

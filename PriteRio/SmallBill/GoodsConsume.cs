@@ -76,7 +76,7 @@ namespace PriteRio.SmallBill
             GoodsConsumeInfo stockin = null;
             try
             {
-                stockin = (GoodsConsumeInfo)JsonConvert.DeserializeObject<GoodsConsumeInfo>(json);
+                stockin = JsonConvert.DeserializeObject<GoodsConsumeInfo>(json);
             }
             catch (Exception ex)
             { 

@@ -39,7 +39,7 @@ namespace PriteRio.SmallBill
             QuickConsumeInfo stockin = null;
             try
             {
-                stockin = (QuickConsumeInfo)JsonConvert.DeserializeObject<QuickConsumeInfo>(json);
+                stockin = JsonConvert.DeserializeObject<QuickConsumeInfo>(json);
             }
             catch (Exception ex)
             {

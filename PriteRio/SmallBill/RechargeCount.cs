@@ -34,7 +34,7 @@ namespace PriteRio.SmallBill
     {
         public void DoIt(string json)
         {
-            RechargeCountInfo stockins = (RechargeCountInfo)JsonConvert.DeserializeObject<RechargeCountInfo>(json);
+            RechargeCountInfo stockins = JsonConvert.DeserializeObject<RechargeCountInfo>(json);
             ToPrint(stockins);
 
         }

@@ -37,7 +37,7 @@ namespace PriteRio.SmallBill
     {
         public void DoIt(string json)
         {
-            RechargeMoneyInfo stockins = (RechargeMoneyInfo)JsonConvert.DeserializeObject<RechargeMoneyInfo>(json);
+            RechargeMoneyInfo stockins = JsonConvert.DeserializeObject<RechargeMoneyInfo>(json);
             ToPrint(stockins);
 
         }

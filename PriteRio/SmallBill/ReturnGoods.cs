@@ -120,7 +120,7 @@ namespace PriteRio.SmallBill
                 {
                     // Same rule as Contact: "Thanks|Come again" becomes two lines, but a leading '|'
                     // is left as is.
-                    if (stockin.Footer.ToString().IndexOf("|") > 0)
+                    if (stockin.Footer.IndexOf("|") > 0)
                     {
                         text1.Text = stockin.Footer.Replace('|', '\n');
                     }
