@@ -22,7 +22,7 @@ namespace PriteRio.BigBill
         public string ShopName { get; set; }
         public string masterName { get; set; }
     }
-    public class Footersts
+    public class JcxfmxFooter
     {
         public decimal TotalMoney { get; set; }
 
@@ -35,7 +35,7 @@ namespace PriteRio.BigBill
     {
         public List<JcxfmxInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footersts> footer { get; set; }
+        public List<JcxfmxFooter> footer { get; set; }
     }
     public class JcxfmxList : IDoIt
     {

@@ -24,7 +24,7 @@ namespace PriteRio.BigBill
         public string ShopName { get; set; }
         public string masterName { get; set; }
     }
-    public class Footerstst
+    public class JsxfmxFooter
     {
         public decimal TotalMoney { get; set; }
 
@@ -37,7 +37,7 @@ namespace PriteRio.BigBill
     {
         public List<JsxfmxInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footerstst> footer { get; set; }
+        public List<JsxfmxFooter> footer { get; set; }
     }
     public class JsxfmxList : IDoIt
     {

@@ -51,7 +51,7 @@ namespace PriteRio.BigBill
     /// Footer totals for gift redemption. The row fields are strings but these are decimals, so
     /// footer JSON values must be numeric.
     /// </summary>
-    public class Footer2
+    public class MemGiftListFooter
     {
         public decimal ExcNum { get; set; }
         public decimal ExcPoint { get; set; }
@@ -63,7 +63,7 @@ namespace PriteRio.BigBill
     {
         public List<MemGiftListInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footer2> footer { get; set; }
+        public List<MemGiftListFooter> footer { get; set; }
     }
     public class MemGiftList : IDoIt
     {

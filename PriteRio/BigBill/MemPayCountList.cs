@@ -50,7 +50,7 @@ namespace PriteRio.BigBill
     /// <summary>
     /// Footer totals matching TotalNum and TotalMoney.
     /// </summary>
-    public class Footer2s
+    public class MemPayCountListFooter
     {
         public decimal TotalNum { get; set; }
         public decimal TotalMoney { get; set; }
@@ -62,7 +62,7 @@ namespace PriteRio.BigBill
     {
         public List<MemPayCountListInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footer2s> footer { get; set; }
+        public List<MemPayCountListFooter> footer { get; set; }
     }
     public class MemPayCountList : IDoIt
     {

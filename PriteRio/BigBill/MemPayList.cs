@@ -45,7 +45,7 @@ namespace PriteRio.BigBill
     /// <summary>
     /// Summary total of the top-up amounts.
     /// </summary>
-    public class Footer3
+    public class MempayListFooter
     {
         public decimal PayMoney { get; set; }
 
@@ -57,7 +57,7 @@ namespace PriteRio.BigBill
     {
         public List<MempayListInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footer3> footer { get; set; }
+        public List<MempayListFooter> footer { get; set; }
     }
     public class MempayList : IDoIt
     {

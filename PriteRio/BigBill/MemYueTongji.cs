@@ -44,18 +44,18 @@ namespace PriteRio.BigBill
         public string masterName { get; set; }
     }
     /// <summary>
-    /// Response wrapper; Footer4 is declared after it, which C# allows.
+    /// Response wrapper; MemYueTongjiFooter is declared after it, which C# allows.
     /// </summary>
     public class MemYueTongjis
     {
         public List<MemYueTongjiInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footer4> footer { get; set; }
+        public List<MemYueTongjiFooter> footer { get; set; }
     }
     /// <summary>
     /// Footer total of the balance changes, as a decimal.
     /// </summary>
-    public class Footer4
+    public class MemYueTongjiFooter
     {
         public decimal Change { get; set; }
     }

@@ -13,12 +13,12 @@ namespace PriteRio.BigBill
     /// </summary>
     public class StockInInfo
     {
-        public List<rowsw> rowss { get; set; }
+        public List<StockInRow> rowss { get; set; }
     }
     /// <summary>
     /// One received goods line. Money is taken as given and is not recomputed from Qty and Price.
     /// </summary>
-    public class rowsw
+    public class StockInRow
     {
         ///<summary>
         ///序号

@@ -24,7 +24,7 @@ namespace PriteRio.BigBill
         public string ShopName { get; set; }
         public string masterName { get; set; }
     }
-    public class Footers
+    public class cpxftjFooter
     {
         public decimal TotalMoney { get; set; }
 
@@ -38,7 +38,7 @@ namespace PriteRio.BigBill
     {
         public List<cpxftjInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footers> footer { get; set; }
+        public List<cpxftjFooter> footer { get; set; }
     }
     public class cpxftjList : IDoIt
     {

@@ -23,7 +23,7 @@ namespace PriteRio.BigBill
         public string ShopName { get; set; }
         public string masterName { get; set; }
     }
-    public class Footerss
+    public class ksxftjFooter
     {
         public decimal TotalMoney { get; set; }
 
@@ -37,7 +37,7 @@ namespace PriteRio.BigBill
     {
         public List<ksxftjInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footerss> footer { get; set; }
+        public List<ksxftjFooter> footer { get; set; }
     }
     /// <summary>
     /// Prints the ksxftj template from the JSON response.

@@ -24,7 +24,7 @@ namespace PriteRio.BigBill
         public string masterName { get; set; }
         public string CreateTime { get; set; }
     }
-    public class Footerssr
+    public class ptchxfmxFooter
     {
         public decimal TotalMoney { get; set; }
 
@@ -37,7 +37,7 @@ namespace PriteRio.BigBill
     {
         public List<ptchxfmxInfo> rows { get; set; }
         public int total { get; set; }
-        public List<Footerssr> footer { get; set; }
+        public List<ptchxfmxFooter> footer { get; set; }
     }
     public class ptchxfmxList : IDoIt
     {
